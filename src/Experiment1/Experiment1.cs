@@ -100,7 +100,7 @@ namespace sensor3DOF
             SensorMain.S1DOFTrans.OperPoint2_wgs =value2;
             SensorMain.S1DOFTrans.OperPoint3_wgs =value3;
             SensorMain.S1DOFTrans.iR_wgs=iR;
-            SensorMain.S1DOFTrans.cosPhi_etrs=Math.Cos(value1*Math.PI/180);
+            SensorMain.S1DOFTrans.cosPhi_wgs=Math.Cos(value1*Math.PI/180);
 
             // Computation od ETRS parameters
             double e2, iR2;
@@ -150,7 +150,7 @@ namespace sensor3DOF
             SensorMain.S1DOFTrans.OperPoint2_wgs = WGS[1];
             SensorMain.S1DOFTrans.OperPoint3_wgs = WGS[2];
             SensorMain.S1DOFTrans.iR_wgs = iR;
-            SensorMain.S1DOFTrans.cosPhi_etrs = Math.Cos(WGS[0] * Math.PI / 180);
+            SensorMain.S1DOFTrans.cosPhi_wgs = Math.Cos(WGS[0] * Math.PI / 180);
         }
 
         /**
