@@ -114,7 +114,7 @@ namespace SensorMain
                             break;
                         case Eaxis.Y:
                             Translation[0] = 0;
-                            Translation[1] = value - (Math.Asin(vector[0] / (Math.Cos(OperPoint1_wgs * Math.PI / 180.0) * (iR_wgs + OperPoint3_wgs) / Math.PI * 180.0)));
+                            Translation[1] = value - (Math.Asin(vector[0] / (Math.Cos(OperPoint1_wgs * Math.PI / 180.0) * (iR_wgs + OperPoint3_wgs)))) / Math.PI * 180.0;
                             Translation[2] = 0;
                             break;
                         case Eaxis.Z:
@@ -134,7 +134,7 @@ namespace SensorMain
                             break;
                         case Eaxis.Y:
                             Translation[0] = 0;
-                            Translation[1] = value - (Math.Asin(vector[0] / (Math.Cos(OperPoint1_wgs * Math.PI / 180.0) * (iR_wgs + OperPoint3_wgs) / Math.PI * 180.0)));
+                            Translation[1] = value - (Math.Asin(vector[0] / (Math.Cos(OperPoint1_wgs * Math.PI / 180.0) * (iR_wgs + OperPoint3_wgs)))) / Math.PI * 180.0;
                             Translation[2] = 0;
                             break;
                         case Eaxis.Z:
