@@ -37,9 +37,9 @@ namespace SensorMain
             
             Rot[0, 1] = -Math.Cos(iRotY) * Math.Sin(iRotZ);
             Rot[1, 1] = Math.Cos(iRotX) * Math.Cos(iRotZ) + Math.Sin(iRotX) * Math.Sin(iRotY) * Math.Sin(iRotZ);
-            Rot[2, 1] = Math.Sin(iRotX) * Math.Sin(iRotZ) - Math.Sin(iRotY) * Math.Cos(iRotX) * Math.Sin(iRotZ);
+            Rot[2, 1] = Math.Sin(iRotX) * Math.Cos(iRotZ) - Math.Sin(iRotY) * Math.Cos(iRotX) * Math.Sin(iRotZ);
             
-            Rot[0, 2] = -Math.Sin(iRotZ);
+            Rot[0, 2] = -Math.Sin(iRotY);
             Rot[1, 2] = -Math.Cos(iRotY)*Math.Sin(iRotX);
             Rot[2, 2] = Math.Cos(iRotX) * Math.Cos(iRotY);
 

@@ -71,9 +71,9 @@ namespace SensorMain
 
             Rot[0, 1] = -Math.Cos(alpha2) * Math.Sin(alpha3);
             Rot[1, 1] =  Math.Cos(alpha1) * Math.Cos(alpha3) + Math.Sin(alpha1) * Math.Sin(alpha2) * Math.Sin(alpha3); 
-            Rot[2, 1] =  Math.Sin(alpha1) * Math.Sin(alpha3) - Math.Sin(alpha2) * Math.Cos(alpha1) * Math.Sin(alpha3);
+            Rot[2, 1] =  Math.Sin(alpha1) * Math.Cos(alpha3) - Math.Sin(alpha2) * Math.Cos(alpha1) * Math.Sin(alpha3);
             
-            Rot[0, 2] = -Math.Sin(alpha3);
+            Rot[0, 2] = -Math.Sin(alpha2);
             Rot[1, 2] = -Math.Cos(alpha2)*Math.Sin(alpha1);
             Rot[2, 2] =  Math.Cos(alpha1) * Math.Cos(alpha2);
 
