@@ -48,7 +48,7 @@ namespace errors
                 r[i] = Math.Sqrt(Math.Pow((x[i] - rightX), 2) + Math.Pow((y[i] - rightY), 2));
             }
             Array.Sort(r);
-            int m = r.Length / 2 + (r.Length / 2) % 2;
+            int m = r.Length / 2;
             result = r[m];
             return result;
         }
@@ -95,7 +95,7 @@ namespace errors
                 r[i] = Math.Sqrt(Math.Pow((x[i] - rightX), 2) + Math.Pow((y[i] - rightY), 2) + Math.Pow((z[i] - rightZ), 2));
             }
             Array.Sort(r);
-            int m = r.Length / 2 + (r.Length / 2) % 2;
+            int m = r.Length / 2;
             result = r[m];
             return result;
         }
