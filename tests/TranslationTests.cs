@@ -84,7 +84,7 @@ namespace SensorMain.Tests
 
             Near.Vector(new double[] { 50, 14 }, new[] { back[0], back[1] }, 1e-6);
             Assert.Equal(300, back[2], 1e-3);
-            // plate drift since 1989: some decimetres, below 2 m
+            // plate drift since 1989: about a metre by now, below 2 m
             double north = (etrs[0] - 50) / Deg * N(50);
             double east = (etrs[1] - 14) / Deg * N(50) * Math.Cos(50 / Deg);
             double up = etrs[2] - 300;
