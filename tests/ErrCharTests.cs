@@ -36,6 +36,12 @@ namespace SensorMain.Tests
             double k = Math.Sqrt(-2 * Math.Log(1 - 0.39));
 
             Near.Vector(new[] { 2 * k, k, 0 }, e, 1e-12);
+
+            // the same points turned by 30 deg: same semi-axes, the major one at 30 deg, reported with the sign the code turns
+            double c = Math.Cos(Math.PI / 6), s = Math.Sin(Math.PI / 6);
+            double[] tx = { 2 * c - s, -2 * c - s, 2 * c + s, -2 * c + s };
+            double[] ty = { 2 * s + c, -2 * s + c, 2 * s - c, -2 * s - c };
+            Near.Vector(new[] { 2 * k, k, -30 }, ErrChar.Ellipse(tx, ty, 0, 0), 1e-9);
         }
 
         [Fact]

@@ -72,7 +72,7 @@ namespace errors
 
             result[0] = Math.Sqrt((4 * ((-Math.Log((1 - probability), Math.E))) * (E_2x * E_2y - Math.Pow(E_xy, 2))) / (E_2x + E_2y - Math.Sqrt(Math.Pow(E_2y - E_2x, 2) + 4 * Math.Pow(E_xy, 2))));
             result[1] = Math.Sqrt((4 * ((-Math.Log((1 - probability), Math.E))) * (E_2x * E_2y - Math.Pow(E_xy, 2))) / (E_2x + E_2y + Math.Sqrt(Math.Pow(E_2y - E_2x, 2) + 4 * Math.Pow(E_xy, 2))));
-            result[2] = 0.5 * Math.Atan2(2 * E_xy, (2 * E_2x - E_2y)) * 180 / Math.PI;
+            result[2] = 0.5 * Math.Atan2(2 * E_xy, (E_2x - E_2y)) * 180 / Math.PI;
             if (result[1] < result[0]) result[2] *= (-1);
             
             return result;
