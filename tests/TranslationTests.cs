@@ -111,7 +111,7 @@ namespace SensorMain.Tests
             double[] r = gnss.Correction_WGS(50.001, 14.001, 310, 0, 0, 0);
             double radius = N(wgs[0]) + wgs[2];
 
-            Assert.Equal(wgs[0] - Math.Asin(5 / radius) * Deg, r[0], 1e-8);
+            Assert.Equal(wgs[0] - Math.Asin(5 / radius) * Deg, r[0], 1e-10);
             Assert.Equal(wgs[1] - Math.Asin(10 / (Math.Cos(wgs[0] / Deg) * radius)) * Deg, r[1], 1e-8);
             Assert.Equal(wgs[2] - 2, r[2], 1e-9);
         }

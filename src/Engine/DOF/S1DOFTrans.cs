@@ -128,7 +128,7 @@ namespace SensorMain
                     switch (iAxis)
                     {
                         case Eaxis.X:
-                            Translation[0] = value - (Math.Asin(vector[1] / (iR_wgs ))) / Math.PI * 180.0;
+                            Translation[0] = value - (Math.Asin(vector[1] / (iR_wgs + OperPoint3_wgs))) / Math.PI * 180.0;
                             Translation[1] = 0;
                             Translation[2] = 0;
                             break;
