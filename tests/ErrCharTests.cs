@@ -75,6 +75,12 @@ namespace SensorMain.Tests
                 Assert.Equal(odch2[i], r[1, i], 1e-9);
                 Assert.Equal(odch3[i], r[2, i], 1e-9);
             }
+
+            // a lever arm with no east share: a latitude deviation moves no longitude
+            double[] level = { 0 };
+            double[,] north = ErrChar.Trans_Global(new double[] { 50 }, new double[] { 14 }, new double[] { 300 },
+                level, level, level, new double[] { 1 }, level, level, 0, 5, 0);
+            Assert.Equal(0, north[1, 0], 1e-12);
         }
     }
 }

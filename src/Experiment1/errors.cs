@@ -155,9 +155,9 @@ namespace errors
             {
                 double Ni = R / Math.Sqrt(1 - Math.Pow(e, 2) * (Math.Pow(Math.Sin(lata[i]), 2)));
 
-                A1 = (Math.Cos(c[i]) * Math.Cos(b[i]) - Math.Sin(a[i]) * Math.Sin(b[i]) * Math.Sin(c[i])) * x - Math.Cos(a[i]) * Math.Cos(c[i]) * y + (Math.Cos(c[i]) * Math.Sin(b[i]) + Math.Sin(c[i]) * Math.Sin(a[i]) * Math.Cos(b[i])) * z;
+                A1 = (Math.Cos(c[i]) * Math.Cos(b[i]) - Math.Sin(a[i]) * Math.Sin(b[i]) * Math.Sin(c[i])) * x - Math.Cos(a[i]) * Math.Sin(c[i]) * y + (Math.Cos(c[i]) * Math.Sin(b[i]) + Math.Sin(c[i]) * Math.Sin(a[i]) * Math.Cos(b[i])) * z;
                 A2 = (Math.Cos(b[i]) * Math.Sin(c[i]) + Math.Sin(a[i]) * Math.Sin(b[i]) * Math.Cos(c[i])) * x + Math.Cos(a[i]) * Math.Cos(c[i]) * y + (Math.Sin(c[i]) * Math.Sin(b[i]) - Math.Sin(a[i]) * Math.Cos(b[i]) * Math.Cos(c[i])) * z;
-                A3 = -Math.Cos(a[i]) * Math.Sin(b[i]) * x + Math.Sin(c[i]) + Math.Cos(a[i]) * Math.Cos(b[i]) * z;
+                A3 = -Math.Cos(a[i]) * Math.Sin(b[i]) * x + Math.Sin(a[i]) * y + Math.Cos(a[i]) * Math.Cos(b[i]) * z;
 
                 DRb1 = Math.Sin(c[i]) * (Math.Cos(a[i]) * (z * Math.Cos(b[i]) - x * Math.Sin(b[i])) + y * Math.Sin(a[i]));
                 DRb2 = -Math.Cos(c[i]) * (Math.Cos(a[i]) * (z * Math.Cos(b[i]) - x * Math.Sin(b[i])) + y * Math.Sin(a[i]));
