@@ -117,15 +117,24 @@ namespace SensorMain.Tests
         }
 
         [Fact]
-        public void Correction_WGS_OfAnInertialSensorAddsTheTurnedHeightToTheRefPoint()
+        public void Correction_WGS_OfAnInertialSensorAddsTheTurnedReadingsToTheRefPoint()
         {
-            // attitude rotx=30: readings plus lever arm (11, 7, 5) rise by 7 sin 30 + 5 cos 30
+            // attitude rotx=30: readings plus lever arm (11, 7, 5) turn into east 11, north 7 cos 30 - 2.5, up 3.5 + 5 cos 30
             S3DOFTrans ins = Antenna(1);
+            ins.Set_OperPoint_WGS(50, 14, 300);
             ins.Set_RefPoint_WGS(50, 14, 300);
+            double radius = N(50) + 300;
 
             double[] r = ins.Correction_WGS(1, 2, 3, 30, 0, 0);
 
+            Assert.Equal(50 + Math.Asin((7 * Math.Cos(30 / Deg) - 2.5) / radius) * Deg, r[0], 1e-10);
+            Assert.Equal(14 + Math.Asin(11 / (Math.Cos(50 / Deg) * radius)) * Deg, r[1], 1e-10);
             Assert.Equal(300 + 3.5 + 5 * Math.Cos(30 / Deg), r[2], 1e-9);
+
+            // the same slots in ETRS89: latitude first
+            double[] etrs = ins.WGStoETRS(50, 14, 300);
+            double[] e = ins.Correction_ETRS(1, 2, 3, 30, 0, 0);
+            Near.Vector(new[] { etrs[0], etrs[1] }, new[] { e[0], e[1] }, 1e-3);
         }
 
         [Fact]

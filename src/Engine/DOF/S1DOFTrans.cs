@@ -88,18 +88,18 @@ namespace SensorMain
                     switch (iAxis)
                     {
                         case Eaxis.X:
-                            Translation[0] = Math.Asin(Rot[1, 0] * (iX + value) / (iR_wgs + OperPoint3_wgs)) / Math.PI * 180.0;
-                            Translation[1] = iRefPoint_wgs + Math.Asin(Rot[0, 0] * (iX + value) / (iR_wgs + OperPoint3_wgs)) / Math.PI * 180.0;
+                            Translation[0] = iRefPoint_wgs + Math.Asin(Rot[1, 0] * (iX + value) / (iR_wgs + OperPoint3_wgs)) / Math.PI * 180.0;
+                            Translation[1] = Math.Asin(Rot[0, 0] * (iX + value) / (cosPhi_wgs * (iR_wgs + OperPoint3_wgs))) / Math.PI * 180.0;
                             Translation[2] = Rot[2, 0] * (iX + value);
                             break;
                         case Eaxis.Y:
-                            Translation[0] = iRefPoint_wgs + Math.Asin(Rot[1, 1] * (iY + value) / (iR_wgs + OperPoint3_wgs)) / Math.PI * 180.0;
-                            Translation[1] = Math.Asin(Rot[0, 1] * (iY + value) / (iR_wgs + OperPoint3_wgs)) / Math.PI * 180.0;
+                            Translation[0] = Math.Asin(Rot[1, 1] * (iY + value) / (iR_wgs + OperPoint3_wgs)) / Math.PI * 180.0;
+                            Translation[1] = iRefPoint_wgs + Math.Asin(Rot[0, 1] * (iY + value) / (cosPhi_wgs * (iR_wgs + OperPoint3_wgs))) / Math.PI * 180.0;
                             Translation[2] = Rot[2, 1] * (iY + value);
                             break;
                         case Eaxis.Z:
-                            Translation[0] = Math.Asin(Rot[1, 2] * (iZ + value) / iR_wgs) / Math.PI * 180.0;
-                            Translation[1] = Math.Asin(Rot[0, 2] * (iZ + value) / iR_wgs) / Math.PI * 180.0;
+                            Translation[0] = Math.Asin(Rot[1, 2] * (iZ + value) / (iR_wgs + OperPoint3_wgs)) / Math.PI * 180.0;
+                            Translation[1] = Math.Asin(Rot[0, 2] * (iZ + value) / (cosPhi_wgs * (iR_wgs + OperPoint3_wgs))) / Math.PI * 180.0;
                             Translation[2] = iRefPoint_wgs + Rot[2, 2] * (iZ + value);
                             break;
                     }
@@ -282,13 +282,13 @@ namespace SensorMain
                     switch (iAxis)
                     {
                         case Eaxis.X:
-                            Translation[0] = Math.Asin(Rot[1, 0] * (iX + value) / iR_etrs) / Math.PI * 180.0;
-                            Translation[1] = iRefPoint_etrs + Math.Asin(Rot[0, 0] * (iX + value) / (cosPhi_etrs * iR_etrs)) / Math.PI * 180.0;
+                            Translation[0] = iRefPoint_etrs + Math.Asin(Rot[1, 0] * (iX + value) / iR_etrs) / Math.PI * 180.0;
+                            Translation[1] = Math.Asin(Rot[0, 0] * (iX + value) / (cosPhi_etrs * iR_etrs)) / Math.PI * 180.0;
                             Translation[2] = Rot[2, 0] * (iX + value);
                             break;
                         case Eaxis.Y:
-                            Translation[0] = iRefPoint_etrs + Math.Asin(Rot[1, 1] * (iY + value) / iR_etrs) / Math.PI * 180.0;
-                            Translation[1] = Math.Asin(Rot[0, 1] * (iY + value) / (cosPhi_etrs * iR_etrs)) / Math.PI * 180.0;
+                            Translation[0] = Math.Asin(Rot[1, 1] * (iY + value) / iR_etrs) / Math.PI * 180.0;
+                            Translation[1] = iRefPoint_etrs + Math.Asin(Rot[0, 1] * (iY + value) / (cosPhi_etrs * iR_etrs)) / Math.PI * 180.0;
                             Translation[2] = Rot[2, 1] * (iY + value);
                             break;
                         case Eaxis.Z:
