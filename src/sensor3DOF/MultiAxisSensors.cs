@@ -487,19 +487,19 @@ namespace sensor3DOF
         */
         public double[] Correction(double val1, double val2, double val3)
         {
-            double[] resp_aux = new double[3];
             double[] resp1 = new double[3];
             double[] resp2 = new double[3];
+            double[] resp3 = new double[3];
             double[] resp = new double[3];
 
-            resp_aux = iAxes1.Correction(val1);
-            resp1 = iAxes2.Correction(val2);
-            resp2 = iAxes3.Correction(val3);
+            resp1 = iAxes1.Correction(val1);
+            resp2 = iAxes2.Correction(val2);
+            resp3 = iAxes3.Correction(val3);
 
             // define response vector 
-            resp[0] = resp_aux[0] + resp1[0] + resp2[0];
-            resp[1] = resp_aux[1] + resp1[1] + resp2[1];
-            resp[2] = resp_aux[2] + resp1[2] + resp2[2];
+            resp[0] = resp1[0] + resp2[0] + resp3[0];
+            resp[1] = resp1[1] + resp2[1] + resp3[1];
+            resp[2] = resp1[2] + resp2[2] + resp3[2];
 
             return resp;
         }
