@@ -171,9 +171,9 @@ namespace sensor3DOF
             double [] ECEF2=new double[3];
             double [] ECEF3=new double[3];
             double e, e2, v, v2, phi,lamda;
-            double adjustParam1Anu = 0.056;
-            double adjustParam2Anu = 0.048;
-            double adjustParam3Anu = -0.037;
+            double adjustParam1Translation = 0.056;
+            double adjustParam2Translation = 0.048;
+            double adjustParam3Translation = -0.037;
             double adjustParam1Epsilon = 2.6179938779914943e-10;
             double adjustParam2Epsilon = 2.511334868147396e-09;
             double adjustParam3Epsilon = -3.786394849465476e-09;
@@ -191,13 +191,13 @@ namespace sensor3DOF
             ECEF2[1] = v * Math.Cos(phi) * Math.Sin(lamda);
             ECEF2[2] = (1 - Math.Pow(e, 2)) * v * Math.Sin(phi);
 
-            ECEF[0] = ECEF1[0] + adjustParam1Anu + (-adjustParam3Epsilon * ECEF1[1] + adjustParam2Epsilon * ECEF1[2])*(DateTime.Today.Year-1989);
-            ECEF[1] = ECEF1[1] + adjustParam2Anu + (adjustParam3Epsilon * ECEF1[0] - adjustParam1Epsilon * ECEF1[2]) * (DateTime.Today.Year - 1989);
-            ECEF[2] = ECEF1[2] + adjustParam3Anu + (-adjustParam2Epsilon * ECEF1[0] + adjustParam1Epsilon * ECEF1[1]) * (DateTime.Today.Year - 1989);
+            ECEF[0] = ECEF1[0] + adjustParam1Translation + (-adjustParam3Epsilon * ECEF1[1] + adjustParam2Epsilon * ECEF1[2])*(DateTime.Today.Year-1989);
+            ECEF[1] = ECEF1[1] + adjustParam2Translation + (adjustParam3Epsilon * ECEF1[0] - adjustParam1Epsilon * ECEF1[2]) * (DateTime.Today.Year - 1989);
+            ECEF[2] = ECEF1[2] + adjustParam3Translation + (-adjustParam2Epsilon * ECEF1[0] + adjustParam1Epsilon * ECEF1[1]) * (DateTime.Today.Year - 1989);
 
-            ECEF3[0] = ECEF2[0] + adjustParam1Anu + (-adjustParam3Epsilon * ECEF2[1] + adjustParam2Epsilon * ECEF2[2]) * (DateTime.Today.Year - 1989);
-            ECEF3[1] = ECEF2[1] + adjustParam2Anu + (adjustParam3Epsilon * ECEF2[0] - adjustParam1Epsilon * ECEF2[2]) * (DateTime.Today.Year - 1989);
-            ECEF3[2] = ECEF2[2] + adjustParam3Anu + (-adjustParam2Epsilon * ECEF2[0] + adjustParam1Epsilon * ECEF2[1]) * (DateTime.Today.Year - 1989);
+            ECEF3[0] = ECEF2[0] + adjustParam1Translation + (-adjustParam3Epsilon * ECEF2[1] + adjustParam2Epsilon * ECEF2[2]) * (DateTime.Today.Year - 1989);
+            ECEF3[1] = ECEF2[1] + adjustParam2Translation + (adjustParam3Epsilon * ECEF2[0] - adjustParam1Epsilon * ECEF2[2]) * (DateTime.Today.Year - 1989);
+            ECEF3[2] = ECEF2[2] + adjustParam3Translation + (-adjustParam2Epsilon * ECEF2[0] + adjustParam1Epsilon * ECEF2[1]) * (DateTime.Today.Year - 1989);
             double p = Math.Sqrt(Math.Pow(ECEF[0], 2) + Math.Pow(ECEF[1], 2));
             ETRS[0] = Math.Atan(Math.Tan(Math.Asin(ECEF3[2] / Math.Sqrt(Math.Pow(ECEF3[0], 2) + Math.Pow(ECEF3[1], 2) + Math.Pow(ECEF3[2], 2)))) / (1 - Math.Pow(e2, 2))) * 180 / Math.PI;
             ETRS[1] = Math.Asin(ECEF[1] / p) * 180 / Math.PI;
@@ -225,9 +225,9 @@ namespace sensor3DOF
             double[] ECEF2 = new double[3];
             double[] ECEF3 = new double[3];
             double e, e2, v, v2, phi, lamda;
-            double adjustParam1Anu = 0.055999999999999994;
-            double adjustParam2Anu = 0.048;
-            double adjustParam3Anu = -0.037000000000000005;
+            double adjustParam1Translation = 0.055999999999999994;
+            double adjustParam2Translation = 0.048;
+            double adjustParam3Translation = -0.037000000000000005;
             double adjustParam1Epsilon = 2.6179938779914943e-10;
             double adjustParam2Epsilon = 2.511334868147396e-09;
             double adjustParam3Epsilon = -3.786394849465476e-09;
@@ -245,13 +245,13 @@ namespace sensor3DOF
             ECEF2[1] = v2 * Math.Cos(phi) * Math.Sin(lamda);
             ECEF2[2] = (1 - Math.Pow(e2, 2)) * v2 * Math.Sin(phi);
 
-            ECEF[0] = ECEF1[0] - adjustParam1Anu - (-adjustParam3Epsilon * ECEF1[1] + adjustParam2Epsilon * ECEF1[2]) * (DateTime.Today.Year - 1989);
-            ECEF[1] = ECEF1[1] - adjustParam2Anu - (adjustParam3Epsilon * ECEF1[0] - adjustParam1Epsilon * ECEF1[2]) * (DateTime.Today.Year - 1989);
-            ECEF[2] = ECEF1[2] - adjustParam3Anu - (-adjustParam2Epsilon * ECEF1[0] + adjustParam1Epsilon * ECEF1[1]) * (DateTime.Today.Year - 1989);
+            ECEF[0] = ECEF1[0] - adjustParam1Translation - (-adjustParam3Epsilon * ECEF1[1] + adjustParam2Epsilon * ECEF1[2]) * (DateTime.Today.Year - 1989);
+            ECEF[1] = ECEF1[1] - adjustParam2Translation - (adjustParam3Epsilon * ECEF1[0] - adjustParam1Epsilon * ECEF1[2]) * (DateTime.Today.Year - 1989);
+            ECEF[2] = ECEF1[2] - adjustParam3Translation - (-adjustParam2Epsilon * ECEF1[0] + adjustParam1Epsilon * ECEF1[1]) * (DateTime.Today.Year - 1989);
 
-            ECEF3[0] = ECEF2[0] - adjustParam1Anu - (-adjustParam3Epsilon * ECEF2[1] + adjustParam2Epsilon * ECEF2[2]) * (DateTime.Today.Year - 1989);
-            ECEF3[1] = ECEF2[1] - adjustParam2Anu - (adjustParam3Epsilon * ECEF2[0] - adjustParam1Epsilon * ECEF2[2]) * (DateTime.Today.Year - 1989);
-            ECEF3[2] = ECEF2[2] - adjustParam3Anu - (-adjustParam2Epsilon * ECEF2[0] + adjustParam1Epsilon * ECEF2[1]) * (DateTime.Today.Year - 1989);
+            ECEF3[0] = ECEF2[0] - adjustParam1Translation - (-adjustParam3Epsilon * ECEF2[1] + adjustParam2Epsilon * ECEF2[2]) * (DateTime.Today.Year - 1989);
+            ECEF3[1] = ECEF2[1] - adjustParam2Translation - (adjustParam3Epsilon * ECEF2[0] - adjustParam1Epsilon * ECEF2[2]) * (DateTime.Today.Year - 1989);
+            ECEF3[2] = ECEF2[2] - adjustParam3Translation - (-adjustParam2Epsilon * ECEF2[0] + adjustParam1Epsilon * ECEF2[1]) * (DateTime.Today.Year - 1989);
             double p = Math.Sqrt(Math.Pow(ECEF[0], 2) + Math.Pow(ECEF[1], 2));
             WGS[0] = Math.Atan(Math.Tan(Math.Asin(ECEF3[2] / Math.Sqrt(Math.Pow(ECEF3[0], 2) + Math.Pow(ECEF3[1], 2) + Math.Pow(ECEF3[2], 2)))) / (1 - Math.Pow(e, 2))) * 180 / Math.PI;
             WGS[1] = Math.Asin(ECEF[1] / p) * 180 / Math.PI;
