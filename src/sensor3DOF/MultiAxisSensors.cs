@@ -225,9 +225,9 @@ namespace sensor3DOF
             double[] ECEF2 = new double[3];
             double[] ECEF3 = new double[3];
             double e, e2, v, v2, phi, lamda;
-            double adjustParam1Translation = 0.055999999999999994;
+            double adjustParam1Translation = 0.056;
             double adjustParam2Translation = 0.048;
-            double adjustParam3Translation = -0.037000000000000005;
+            double adjustParam3Translation = -0.037;
             double adjustParam1Epsilon = 2.6179938779914943e-10;
             double adjustParam2Epsilon = 2.511334868147396e-09;
             double adjustParam3Epsilon = -3.786394849465476e-09;
