@@ -112,7 +112,6 @@ namespace errors
             double gamaNull = 0;
 
             double[] lata = new double[lat.Length];
-            double[] longita = new double[longit.Length];
 
 
             double DRa1, DRa2, DRa3;
@@ -137,7 +136,6 @@ namespace errors
             for (int i = 0; i < lat.Length; i++)
             {
                 lata[i] = lat[i] * Math.PI / 180;
-                longita[i] = longit[i] * Math.PI / 180;
 
                 a[i] = alfa[i] * Math.PI / 180;
                 b[i] = beta[i] * Math.PI / 180;

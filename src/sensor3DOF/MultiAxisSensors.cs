@@ -170,7 +170,7 @@ namespace sensor3DOF
             double [] ECEF1=new double[3];
             double [] ECEF2=new double[3];
             double [] ECEF3=new double[3];
-            double e, e2, v, v2, phi,lamda;
+            double e, e2, v, phi,lamda;
             double adjustParam1Translation = 0.056;
             double adjustParam2Translation = 0.048;
             double adjustParam3Translation = -0.037;
@@ -182,7 +182,6 @@ namespace sensor3DOF
             e=Math.Sqrt(1-Math.Pow(Rp/Re,2));
             e2= Math.Sqrt(1 - Math.Pow(Rp2 / Re2, 2));
             v = Re / Math.Sqrt(1-Math.Pow(e,2)*Math.Pow(Math.Sin(phi),2));
-            v2 = Re2 / Math.Sqrt(1 - Math.Pow(e2, 2) * Math.Pow(Math.Sin(phi), 2));
             ECEF1[0]=(v+val3)*Math.Cos(phi)*Math.Cos(lamda);
             ECEF1[1]=(v + val3) * Math.Cos(phi) * Math.Sin(lamda);
             ECEF1[2] = ((1-Math.Pow(e, 2))*v + val3) * Math.Sin(phi);
@@ -235,7 +234,6 @@ namespace sensor3DOF
             lamda = val2 * Math.PI / 180;
             e = Math.Sqrt(1 - Math.Pow(Rp / Re, 2));
             e2 = Math.Sqrt(1 - Math.Pow(Rp2 / Re2, 2));
-            v = Re / Math.Sqrt(1 - Math.Pow(e, 2) * Math.Pow(Math.Sin(phi), 2));
             v2 = Re2 / Math.Sqrt(1 - Math.Pow(e2, 2) * Math.Pow(Math.Sin(phi), 2));
             ECEF1[0] = (v2 + val3) * Math.Cos(phi) * Math.Cos(lamda);
             ECEF1[1] = (v2 + val3) * Math.Cos(phi) * Math.Sin(lamda);
