@@ -104,8 +104,7 @@ namespace sensor3DOF
 
             // Computation od ETRS parameters
             double e2, iR2;
-            double[] ETRS=new double[3];
-            ETRS=WGStoETRS(value1, value2, value3);
+            double[] ETRS=WGStoETRS(value1, value2, value3);
             Re = 6378137.000;
             Rp = 6356752.31414;
 
@@ -141,8 +140,7 @@ namespace sensor3DOF
             SensorMain.S1DOFTrans.cosPhi_etrs = Math.Cos(value1 * Math.PI / 180);
 
             // Computation of WGS parameters
-            double[] WGS = new double[3];
-            WGS = ETRStoWGS(value1, value2, value3);
+            double[] WGS = ETRStoWGS(value1, value2, value3);
             e = Math.Sqrt(1 - Math.Pow(Rp / Re, 2));
             iR = Re / Math.Sqrt(1 - Math.Pow(e, 2) * Math.Pow(Math.Sin(WGS[0] * Math.PI / 180), 2));
 
@@ -270,9 +268,9 @@ namespace sensor3DOF
         {
             // response vector declaration
             double[] resp = new double[3];
-            double[] resp1 = new double[3];
-            double[] resp2 = new double[3];
-            double[] resp3 = new double[3];
+            double[] resp1;
+            double[] resp2;
+            double[] resp3;
 
             // Define Operpoint
             switch (iType)
@@ -328,9 +326,9 @@ namespace sensor3DOF
 
             // response vector declaration
             double[] resp = new double[3];
-            double[] resp1 = new double[3];
-            double[] resp2 = new double[3];
-            double[] resp3 = new double[3];
+            double[] resp1;
+            double[] resp2;
+            double[] resp3;
 
             resp1 = iAxes1.Correction_Local(val1, Rot1, Rot2, Rot3);
             resp2 = iAxes2.Correction_Local(val2, Rot1, Rot2, Rot3);
@@ -364,9 +362,9 @@ namespace sensor3DOF
             }
             // response vector declaration
             double[] resp = new double[3];
-            double[] resp1 = new double[3];
-            double[] resp2 = new double[3];
-            double[] resp3 = new double[3];
+            double[] resp1;
+            double[] resp2;
+            double[] resp3;
 
             // Correction according to ETRS
             // ---------------------------------------------------------------------
@@ -433,8 +431,8 @@ namespace sensor3DOF
         public double[] Correction(double val1, double val2)
         {
             double[] resp = new double[3];
-            double[] resp1 = new double[3];
-            double[] resp2 = new double[3];
+            double[] resp1;
+            double[] resp2;
 
             resp1 = iAxes1.Correction(val1);
             resp2 = iAxes2.Correction(val2);
@@ -485,9 +483,9 @@ namespace sensor3DOF
         */
         public double[] Correction(double val1, double val2, double val3)
         {
-            double[] resp1 = new double[3];
-            double[] resp2 = new double[3];
-            double[] resp3 = new double[3];
+            double[] resp1;
+            double[] resp2;
+            double[] resp3;
             double[] resp = new double[3];
 
             resp1 = iAxes1.Correction(val1);
